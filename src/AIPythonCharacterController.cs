@@ -170,7 +170,7 @@ public class AIPythonCharacterController : MonoBehaviour
 
     public DinosaurMainLoop OurDinoMainLoop;
     public SceneController OurSceneController;
-    public AIHumanCharacterController OurAIHumanCharacterController;
+    public AIHumanCharacterControllerJS OurAIHumanCharacterController;
     
 
 

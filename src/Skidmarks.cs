@@ -163,3 +163,25 @@ public class Skidmarks : MonoBehaviour
 		mesh.uv = uv;
 	}
 }
+
+/// <summary>
+/// One entry of the Skidmarks ring: the centre and both edges of the track at this point, and
+/// the running number of the section before it, or -1 where a track starts.
+/// </summary>
+[Serializable]
+public class markSection
+{
+	public Vector3 pos;
+
+	public Vector3 normal;
+
+	public Vector4 tangent;
+
+	public Vector3 posl;
+
+	public Vector3 posr;
+
+	public float intensity;
+
+	public int lastIndex;
+}
