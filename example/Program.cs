@@ -20,10 +20,10 @@ public static class Program
 			string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0 || w[0].StartsWith("#")) continue;
 			try { Run(w); }
-			catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
+			catch (Exception e) { Console.WriteLine("error: " + (Environment.GetEnvironmentVariable("TRACE") != null ? e.ToString() : (e.InnerException ?? e).Message)); }
 		}
 		Console.WriteLine("scenes loaded: " + string.Join(", ", EngineHost.LoadedScenes));
-		Console.WriteLine("Sungas: " + PlayerPrefs.GetInt("SungaAmount") + "  XP: " + PlayerPrefs.GetInt("XPBarNoAmount") + "  health: " + PlayerPrefs.GetInt("HealthAmount"));
+		Console.WriteLine("Sungas: " + PlayerPrefs.GetInt("SungaAmount") + "  XP: " + PlayerPrefs.GetInt("XPBarNoAmount") + "  health: " + PlayerPrefs.GetInt("HealthBarNoAmount"));
 		Quest quest = Find("Quest")?.GetComponent<Quest>();
 		if (quest != null) Console.WriteLine("quest: " + quest.AnimalQuestTitleLabel.text + " / " + quest.AnimalNameLabel.text);
 		return 0;
@@ -79,6 +79,11 @@ public static class Program
 	{
 		for (int i = 0; i < path.Length; i++)
 		{
+			if (target is Array array)
+			{
+				target = array.GetValue(int.Parse(path[i]));
+				continue;
+			}
 			Type t = target.GetType();
 			FieldInfo f = t.GetField(path[i]);
 			PropertyInfo p = f == null ? t.GetProperty(path[i]) : null;
