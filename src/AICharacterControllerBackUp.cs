@@ -491,18 +491,6 @@ public class AICharacterControllerBackUp : MonoBehaviour
 
 	{
 
-	if (RangerDistance < AnimalKillDistance && RangerReady && !RangerDead)
-
-	{
-
-	OurAIHumanCharacterController.OnDie();
-
-	AnimalColObj.SetActive(false);
-
-	AnimalRigidbody.Sleep();
-
-	}
-
 	// A velociraptor deals damage only on the fifth frame of its attack, when AnimalAttackCount
 	// equals 5, so it deals damage once per attack.
 	if (RangerDistance < AnimalKillDistance && RangerReady && !RangerDead)

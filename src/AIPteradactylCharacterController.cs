@@ -148,6 +148,16 @@ public class AIPteradactylCharacterController : MonoBehaviour
     {
         GasCanisterOn = false;
     }
+    
+    public void TurnMineOn(int MineNo)
+    {
+        ProxMineActive[MineNo] = true;
+    }
+    
+    public void TurnMineOff(int MineNo)
+    {
+        ProxMineActive[MineNo] = false;
+    }
 	
 	
 	/// <summary>

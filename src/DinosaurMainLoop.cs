@@ -832,7 +832,7 @@ public class DinosaurMainLoop : MonoBehaviour
         if (XPBarNo < 0)
         {
             XPBarNo = 0;
-            PlayerPrefs.SetInt("XPBarNo", XPBarNo);
+            PlayerPrefs.SetInt("XPBarNoAmount", XPBarNo);
         }
 
         int texAmount = XPBarNo * 2;
@@ -1530,6 +1530,8 @@ public class DinosaurMainLoop : MonoBehaviour
 
     public virtual void StatsSetUp(int AnimalKill)
     {
+        OurQuest.AnimalKilledNo = AnimalKill;
+        OurQuest.QuestCheck();
     }
 
     public virtual void FadeInSetup()

@@ -552,13 +552,13 @@ public class MenuMainLoop : MonoBehaviour
 	public void purchaseCancelledEvent( string productId)
 	{ 
 		IABAndroid.stopBillingService();
-		EtceteraAndroid.showAlert( "Purchase Failed", "Please try again.  You was not charged.", "OK" );
+		EtceteraAndroid.showAlert( "Purchase Cancelled", "Please try again.  You was not charged.", "OK" );
 	}
 	
 	public void purchaseFailedEvent( string productId )
 	{ 
 		IABAndroid.stopBillingService();
-		EtceteraAndroid.showAlert( "Purchase Cancelled", "Please try again.  You was not charged.", "OK" );
+		EtceteraAndroid.showAlert( "Purchase Failed", "Please try again.  You was not charged.", "OK" );
 	}
 	
 	public void purchaseSucceededEvent( string productId)

@@ -159,20 +159,11 @@ public class Quest : MonoBehaviour
             for (iLoop = 0; iLoop < BuildMax; iLoop++)
                 if (Quest_Build_In_Porgress[iLoop] && Quest_Build_Available[iLoop] && !Quest_Build_Built[iLoop])
                 {
-                    // Elapsed time is the difference of two yyyyMMddHHmmss numbers, not real
-                    // seconds. Within one minute it matches seconds, but across a minute boundary
-                    // it jumps by 40 (e.g. 120059 to 120100 is +41), and by more across an hour or
-                    // a day, so builds can finish early.
-                    TmpLongDateNew = long.Parse(System.DateTime.Now.ToString("yyyyMMddHHmmss"));
                     NewString = "Quest_Date_Time_" + iLoop;
                     TmpString = PlayerPrefs.GetString(NewString);
                     // Throws if the start time was never saved for this slot, so a slot only
                     // reaches here after BuildItemClicked has stored its key.
-                    TmpLongDate = long.Parse(TmpString);
-                    CalcDif = TmpLongDateNew - TmpLongDate;
-                    // Quest_Total_Seconds is only filled by BuildItemClicked; after a reload it is
-                    // still zero for builds restored in Restart, so any positive difference
-                    // completes them on the next check.
+                    CalcDif = (long)(System.DateTime.Now - System.DateTime.ParseExact(TmpString, "yyyyMMddHHmmss", null)).TotalSeconds;
                     if (CalcDif >= Quest_Total_Seconds[iLoop])
                     {
                         // Build Completed
@@ -458,8 +449,6 @@ public class Quest : MonoBehaviour
 
         TmpString = "Quest_Date_Time_" + BuildItemNo;
         PlayerPrefs.SetString(TmpString, System.DateTime.Now.ToString("yyyyMMddHHmmss"));
-        // Duration is copied in seconds for this session only; it is not saved, see the
-        // FixedUpdate check.
         Quest_Total_Seconds[BuildItemNo] = Quest_Build_Time_Int[BuildItemNo];
         BuldProgressTimeLabel.text = Quest_Build_Time_Str[BuildItemNo];
         Quest_Build_In_Porgress[BuildItemNo] = true;
@@ -647,6 +636,7 @@ public class Quest : MonoBehaviour
                 Quest_Build_In_Porgress[iLoop] = true;
             else
                 Quest_Build_In_Porgress[iLoop] = false;
+            Quest_Total_Seconds[iLoop] = Quest_Build_Time_Int[iLoop];
 
             RetreiveString = "Quest_Build_Built" + iLoop;
             TmpAm2 = PlayerPrefs.GetInt(RetreiveString);

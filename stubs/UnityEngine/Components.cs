@@ -137,7 +137,7 @@ namespace UnityEngine
 
 	public class NavMeshAgent : Behaviour
 	{
-		public Vector3 destination;
+		Vector3 target;
 		public float speed = 3.5f, stoppingDistance;
 		public bool hasPath, updatePosition = true, updateRotation = true, pathPending;
 		public Vector3 velocity;
@@ -148,9 +148,15 @@ namespace UnityEngine
 			get { return hasPath ? Vector3.Distance(transform.position, destination) : 0; }
 		}
 
+		public Vector3 destination
+		{
+			get { return target; }
+			set { SetDestination(value); }
+		}
+
 		public bool SetDestination(Vector3 target)
 		{
-			destination = target;
+			this.target = target;
 			hasPath = true;
 			return true;
 		}

@@ -21,6 +21,8 @@ namespace UnityEngine
 
 		internal static void Clear()
 		{
+			foreach (Component c in Components.ToArray())
+			if (c is MonoBehaviour mb && mb.awoken && !mb.destroyed) Message(mb, "OnDisable");
 			GameObjects.Clear();
 			Components.Clear();
 			Coroutines.Clear();
