@@ -255,12 +255,6 @@ namespace UnityEngine
 			return Normalized(q);
 		}
 
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float d = System.Math.Min(System.Math.Abs(Dot(a, b)), 1f);
-			return d > 0.999999f ? 0f : (float)(System.Math.Acos(d) * 2.0 * 180.0 / System.Math.PI);
-		}
-
 		public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
 		public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
 
@@ -299,26 +293,15 @@ namespace UnityEngine
 		public const float PI = (float)System.Math.PI;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public static readonly float Epsilon = float.Epsilon;
-		public const float Infinity = float.PositiveInfinity;
 
 		public static float Abs(float f) => System.Math.Abs(f);
-		public static int Abs(int value) => System.Math.Abs(value);
 		public static float Min(float a, float b) => a < b ? a : b;
-		public static int Min(int a, int b) => a < b ? a : b;
 		public static float Max(float a, float b) => a > b ? a : b;
-		public static int Max(int a, int b) => a > b ? a : b;
 		public static float Sqrt(float f) => (float)System.Math.Sqrt(f);
 		public static float Sin(float f) => (float)System.Math.Sin(f);
 		public static float Cos(float f) => (float)System.Math.Cos(f);
-		public static float Atan2(float y, float x) => (float)System.Math.Atan2(y, x);
-		public static float Pow(float f, float p) => (float)System.Math.Pow(f, p);
 		public static float Floor(float f) => (float)System.Math.Floor(f);
-		public static float Ceil(float f) => (float)System.Math.Ceiling(f);
-		public static int FloorToInt(float f) => (int)System.Math.Floor(f);
-		public static int RoundToInt(float f) => (int)System.Math.Round(f);
 		public static float Round(float f) => (float)System.Math.Round(f);
-		public static float Sign(float f) => f >= 0f ? 1f : -1f;
 
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 		public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
@@ -342,20 +325,6 @@ namespace UnityEngine
 			return length - Abs(t - length);
 		}
 
-		public static float MoveTowards(float current, float target, float maxDelta)
-		{
-			if (Abs(target - current) <= maxDelta) return target;
-			return current + Sign(target - current) * maxDelta;
-		}
-
-		public static bool Approximately(float a, float b) => Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), Epsilon * 8f);
-
-		public static float DeltaAngle(float current, float target)
-		{
-			float delta = Repeat(target - current, 360f);
-			if (delta > 180f) delta -= 360f;
-			return delta;
-		}
 	}
 
 	public static class Random
@@ -372,8 +341,6 @@ namespace UnityEngine
 			if (min <= max ? r > max : r < max) r = max;
 			return r;
 		}
-
-		public static float value => Unit();
 
 		static float Unit()
 		{

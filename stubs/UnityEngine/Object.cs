@@ -270,11 +270,6 @@ namespace UnityEngine
 			return gameObject.GetComponent<T>();
 		}
 
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return gameObject.GetComponentsInChildren(type);
-		}
-
 		public void SendMessage(string methodName)
 		{
 			gameObject.SendMessage(methodName);
@@ -442,11 +437,6 @@ namespace UnityEngine
 		public void Translate(Vector3 v, Space relativeTo)
 		{
 			position += relativeTo == Space.World ? v : rotation * v;
-		}
-
-		public void Translate(Vector3 v)
-		{
-			Translate(v, Space.Self);
 		}
 
 		public void LookAt(Transform target)

@@ -39,7 +39,6 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode key) { return GetKeyUp(Name(key)); }
 		public static bool GetMouseButton(int button) { return Held.Contains("mouse " + button); }
 		public static bool GetMouseButtonDown(int button) { return Down.Contains("mouse " + button); }
-		public static bool GetMouseButtonUp(int button) { return Up.Contains("mouse " + button); }
 
 		static float Pair(string plus1, string plus2, string minus1, string minus2)
 		{
