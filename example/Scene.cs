@@ -202,6 +202,7 @@ public static class Scene
 		raptor.Dinosaur = raptor.Raptor = true;
 		raptor.AnimalNo = raptor.AnimalTypeNo = 1;
 		raptor.AnimalAttackDamage = 5;
+		raptor.XpAddValue = 10;
 		GameObject body = Box("RaptorBody", Vector3.zero, new Vector3(1, 2, 2), raptor.transform);
 		raptor.AnimalCodeObj = raptor.gameObject;
 		raptor.AnimalObj = new GameObject("RaptorModel");

@@ -441,7 +441,7 @@ public class AICharacterControllerBackUp : MonoBehaviour
 
 	AnimalOverallSpeed = OurCharacterController.velocity.magnitude;
 
-	if (!OurAIHumanCharacterController.RangerOnlyInJeep)
+	if (!OurAIHumanCharacterController.RangerInJeep)
 
 	RangerOverallSpeed = OurHumanCharacterController.velocity.magnitude;
 
@@ -471,7 +471,7 @@ public class AICharacterControllerBackUp : MonoBehaviour
 
 	else if (AnimalCalmDownTime < AnimalCalmDownTimeMax && RangerDistance > 8) AnimalCalmDownTime += 1;
 
-	else if (!OurAIHumanCharacterController.RangerOnlyInJeep)
+	else if (!OurAIHumanCharacterController.RangerInJeep)
 
 	{
 
@@ -945,6 +945,8 @@ public class AICharacterControllerBackUp : MonoBehaviour
 	// IsPlaying("Die") check in Update can complete the death.
 	AnimalAnimation.cullingType = AnimationCullingType.AlwaysAnimate;
 
+	OurDinoMainLoop.AwardCalc = OurDinoMainLoop.AwardCalc + XpAddValue;
+
 	OurDinoMainLoop.ShotSomething();
 
 	}
@@ -1164,7 +1166,7 @@ public class AICharacterControllerBackUp : MonoBehaviour
 
 	else OurAnimalSFXController.OnDie();
 
-	if (OurAIHumanCharacterController.RangerOutofJeep && OurAIHumanCharacterController.RangerCanRun)
+	if (!OurAIHumanCharacterController.RangerInJeep && OurAIHumanCharacterController.RangerCanRun)
 
 	if (AnimalScaredOfRanger) NewDest();
 

@@ -581,6 +581,7 @@ public class AIHumanCharacterControllerJS : MonoBehaviour
 			}
 		}
 		PickUpCheck();
+		if (TrapFadingObj[TrapNo]) TrapFadingOut();
 		RangerDistance = Vector3.Distance(SnowAreaTransform.position,Ranger.position);
 		// Snow is only active within 115 units of the snow area.
 		if( RangerDistance < 115)

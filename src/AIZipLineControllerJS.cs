@@ -115,7 +115,7 @@ public class AIZipLineControllerJS : MonoBehaviour
 
 	public void KeysUpdate()
 	{
-		if (Input.GetKey("space"))
+		if (Input.GetKey("space") && ItemStrapObj.activeSelf)
 		{
 			ZipLineStrapOnSetUp();
 		}

@@ -940,7 +940,7 @@ public class DinosaurMainLoop : MonoBehaviour
                 MapAreaLoaded[iLoop] = true;
                 MapAreaString = RuntimeServices.op_Addition("Map", iLoop.ToString("f0"));
                 // The fade is sent only once, when the first area starts loading. If no area is
-                // within 80 units, no fade is requested.
+                // within 80 units, it is sent after the loop.
                 if (!GameBeginFade)
                 {
                     GameBeginFade = true;
@@ -957,6 +957,15 @@ public class DinosaurMainLoop : MonoBehaviour
             }
 
             iLoop++;
+        }
+
+        if (!GameBeginFade)
+        {
+            GameBeginFade = true;
+            if (OurMenuScriptObj != null)
+            {
+                OurMenuScriptObj.SendMessage("FadeOutSetup", SendMessageOptions.DontRequireReceiver);
+            }
         }
 
         // AnimalsSetUp runs before the "Restart" broadcast and PrefsUpdate, so unlock flags are in

@@ -596,7 +596,7 @@ public class MenuMainLoop : MonoBehaviour
 		if(MenuScreen)
 			SungaShopAllItemsObj.SetActive(true);	
 
-		if(AndroidVersion && !AdRemove && FreeVersion)
+		if(AndroidVersion && FreeVersion)
 			HideAndroidAds();
 	} 
 	

@@ -51,6 +51,7 @@ public class AnimalTests
 		Assert.NotEqual(oldSpawn, spawn.position);
 		EngineHost.Frames(40);
 		Assert.True(raptor.AnimalDead);
+		Assert.Equal(10, Harness.Get<DinosaurMainLoop>("MainLoop").XPBarNo);
 		EngineHost.Frames(100);
 		Assert.False(raptor.AnimalDead);
 		Assert.True(Vector3.Distance(raptor.transform.position, spawn.position) < 1);

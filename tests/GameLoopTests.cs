@@ -266,6 +266,10 @@ public class GameLoopTests
 		Assert.False(Main.HumanObj.activeSelf);
 		Assert.True(Harness.Find("Menu UI").activeSelf);
 		Assert.True(Harness.Get<MenuMainLoop>("MenuMainLoop").MenuScreen);
+		Play();
+		Assert.False(Harness.Get<MenuMainLoop>("MenuMainLoop").MenuScreen);
+		Assert.False(Harness.Find("Menu UI").activeSelf);
+		Assert.True(Main.NGUIAllObj.activeSelf);
 	}
 
 	[Fact]

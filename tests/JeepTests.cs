@@ -77,6 +77,15 @@ public class JeepTests
 	}
 
 	[Fact]
+	public void Rules_AnimalsNoticeThePlayerInTheParkedJeep()
+	{
+		CarMain car = Drive();
+		AICharacterControllerBackUp raptor = RaptorAhead(car, 15);
+		for (int i = 0; i < 900 && raptor.AnimalIdle; i++) EngineHost.Frame();
+		Assert.False(raptor.AnimalIdle);
+	}
+
+	[Fact]
 	public void Job20_DrivingSendsThrottleAndSteeringAndBurnsSavedFuel()
 	{
 		CarMain car = Drive();

@@ -106,11 +106,14 @@ public class MenuTests
 		Assert.Contains("showAlert:Purchase Failed:Please try again.  You was not charged.", EngineHost.Calls);
 		Assert.DoesNotContain(EngineHost.Calls, c => c.StartsWith("showAlert:Purchase Cancelled"));
 		Assert.Equal(0, PlayerPrefs.GetInt("SungaAmount"));
+		menu.AndroidVersion = menu.FreeVersion = true;
+		EngineHost.Calls.Clear();
 		IABAndroidManager.RaisePurchaseSucceeded("chest.100.sungas");
 		Assert.Equal(100, PlayerPrefs.GetInt("SungaAmount"));
 		Assert.Equal(5, PlayerPrefs.GetInt("HaveBoughtSungas"));
 		Assert.Equal("100", menu.ShopSungaAmount.text);
 		Assert.True(menu.AdRemove);
+		Assert.Contains("CallStatic:HideAds", EngineHost.Calls);
 	}
 
 	[Fact]

@@ -220,10 +220,9 @@ public class PlayerTests
 		AIHumanCharacterControllerJS human = Human();
 		human.TrapFadeOut();
 		Assert.True(human.TrapGrounMeshObj[1].activeSelf);
-		for (int i = 0; i < 99; i++) human.TrapFadingOut();
+		EngineHost.Frames(99);
 		Assert.True(human.TrapObj[1].activeSelf);
-		human.TrapFadingOut();
-		human.TrapFadingOut();
+		EngineHost.Frames(2);
 		Assert.False(human.TrapObj[1].activeSelf);
 		Assert.False(human.TrapFadingObj[1]);
 	}
@@ -302,6 +301,21 @@ public class PlayerTests
 		Assert.False(zip.HumanSubObj.activeSelf);
 		Assert.Equal(0, human.HumanTransform.position.y, 3);
 		Assert.True(human.OurWeaponStateController.gunOn);
+	}
+
+	[Fact]
+	public void Harmless_SpaceAwayFromTheZipLineStartDoesNotStrapOn()
+	{
+		Harness.StartGame();
+		AIZipLineControllerJS zip = Harness.Get<AIZipLineControllerJS>("AIZipLineControllerJS");
+		Vector3 at = Human().HumanTransform.position;
+		EngineHost.Press("space");
+		EngineHost.Frame();
+		EngineHost.Release("space");
+		EngineHost.Frames(40);
+		Assert.False(zip.ZipLineStrapOn);
+		Assert.True(Human().gameObject.activeSelf);
+		Assert.Equal(at, Human().HumanTransform.position);
 	}
 
 	[Fact]
