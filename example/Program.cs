@@ -21,7 +21,9 @@ public static class Program
 			if (w.Length == 0 || w[0].StartsWith("#")) continue;
 			try { Run(w); }
 			catch (Exception e) { Console.WriteLine("error: " + (Environment.GetEnvironmentVariable("TRACE") != null ? e.ToString() : (e.InnerException ?? e).Message)); }
+			if (EngineHost.Calls.Contains("Quit")) break;
 		}
+		PlayerPrefs.Save();
 		Console.WriteLine("scenes loaded: " + string.Join(", ", EngineHost.LoadedScenes));
 		Console.WriteLine("Sungas: " + PlayerPrefs.GetInt("SungaAmount") + "  XP: " + PlayerPrefs.GetInt("XPBarNoAmount") + "  health: " + PlayerPrefs.GetInt("HealthBarNoAmount"));
 		Quest quest = Find("Quest")?.GetComponent<Quest>();
@@ -56,7 +58,7 @@ public static class Program
 			case "press": EngineHost.Press(w[1]); EngineHost.Frame(); break;
 			case "release": EngineHost.Release(w[1]); EngineHost.Frame(); break;
 			case "mouse": EngineHost.Click(int.Parse(w[1])); EngineHost.Frame(); break;
-			case "axis": EngineHost.SetAxis(w[1], float.Parse(w[2], CultureInfo.InvariantCulture)); break;
+			case "axis": EngineHost.SetAxis(string.Join(" ", w[1..^1]), float.Parse(w[^1], CultureInfo.InvariantCulture)); break;
 			case "click":
 				if (w.Length > 3) Find(w[1]).SendMessage(w[2], Value(w[3]));
 				else Find(w[1]).SendMessage(w[2]);
@@ -91,13 +93,19 @@ public static class Program
 			Type type = f != null ? f.FieldType : p.PropertyType;
 			if (value != null && i == path.Length - 1)
 			{
-				object v = type == typeof(bool) ? bool.Parse(value) : type == typeof(string) ? value : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+				object v = type == typeof(bool) ? bool.Parse(value) : type == typeof(string) ? value : type == typeof(Vector3) ? Vector(value) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 				if (f != null) f.SetValue(target, v); else p.SetValue(target, v);
 				return v;
 			}
 			target = f != null ? f.GetValue(target) : p.GetValue(target);
 		}
 		return target;
+	}
+
+	static Vector3 Vector(string text)
+	{
+		float[] xyz = text.Split(',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
+		return new Vector3(xyz[0], xyz[1], xyz[2]);
 	}
 
 	static string Format(object v)

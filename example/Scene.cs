@@ -84,10 +84,10 @@ public static class Scene
 		Shared = new Dictionary<string, UnityEngine.Object>();
 		List<MonoBehaviour> scripts = new List<MonoBehaviour>();
 		Box("Ground", new Vector3(0, -1, 0), new Vector3(2000, 2, 2000));
-		Box("Water", new Vector3(400, 0, 400), new Vector3(100, 2, 100)).tag = "Water";
+		Box("Water", new Vector3(250, 0, -50), new Vector3(100, 2, 100)).tag = "Water";
 		DinosaurMainLoop main = Make<DinosaurMainLoop>("MainLoop");
 		main.PCVersion = true;
-		main.FarClipPlaneMax = 300;
+		main.FarClipPlaneMax = 150;
 		main.InMenu = true;
 		main.MapAreaMax = 4;
 		for (int i = 1; i < 4; i++)
@@ -102,13 +102,11 @@ public static class Scene
 		main.SungaAwayTweener = Tween("SungaAwayTween", main.gameObject, "AwayTweenerFinished", out main.SungaAwayTweenGUIObj);
 		main.AnimalsQuestUnlocked = new int[47];
 		SceneController control = Make<SceneController>("SceneController");
-		control.DinoSpawnMax = control.SafariSpawnMax = control.IceAgeSpawnMax = 4;
-		for (int i = 0; i < 4; i++)
-		{
-			control.DinoSpawnTransform[i] = control.SafariSpawnTransform[i] = control.IceAgeSpawnTransform[i] = Spot("AnimalSpawn" + i, new Vector3(120 * Mathf.Cos(i * 1.57f), 0, 120 * Mathf.Sin(i * 1.57f)));
-		}
 		control.DinoSpawnMax = 8;
-		for (int i = 4; i < 8; i++) control.DinoSpawnTransform[i] = Spot("FarSpawn" + i, new Vector3(190 * Mathf.Cos(i * 1.57f + 0.8f), 0, 190 * Mathf.Sin(i * 1.57f + 0.8f)));
+		control.SafariSpawnMax = control.IceAgeSpawnMax = 4;
+		Vector3[] spawns = { new Vector3(90, 0, -60), new Vector3(140, 0, -20), new Vector3(120, 0, -120), new Vector3(180, 0, -40), new Vector3(170, 0, -90), new Vector3(60, 0, -190), new Vector3(250, 0, -200), new Vector3(400, 0, -300) };
+		for (int i = 0; i < 8; i++) control.DinoSpawnTransform[i] = Spot("AnimalSpawn" + i, spawns[i]);
+		for (int i = 0; i < 4; i++) control.SafariSpawnTransform[i] = control.IceAgeSpawnTransform[i] = control.DinoSpawnTransform[i];
 		control.RaptorSpawnTransform = Spot("RaptorSpawn", control.DinoSpawnTransform[0].position);
 		control.VelociraptorSpawnTransform = Spot("VelociraptorSpawn", control.DinoSpawnTransform[1].position);
 
@@ -191,42 +189,21 @@ public static class Scene
 		car.FarClipPlaneMax = main.FarClipPlaneMax;
 		car.JeepHumanInsideTrans = Spot("JeepHumanInside", new Vector3(-0.4f, 0.5f, 0));
 		car.CameraRifleFocusTransform = Spot("CameraRifleFocus", new Vector3(0, 2.2f, -0.5f));
-		car.JeepHumanInsideTrans.parent = car.CameraRifleFocusTransform.parent = car.transform;
+		car.JeepWaterDetectTrans = Spot("JeepWaterDetect", new Vector3(0, 2, 0));
+		car.WaterSplashTransform = Spot("JeepWaterSplash", Vector3.zero);
+		car.WaterSplash = car.WaterSplashTransform.gameObject;
+		car.JeepHumanInsideTrans.parent = car.CameraRifleFocusTransform.parent = car.JeepWaterDetectTrans.parent = car.WaterSplashTransform.parent = car.transform;
 		car.JeepGlassInsideRigidBody = Box("JeepGlassInside", new Vector3(0, 1.5f, 0.8f), new Vector3(1.6f, 0.8f, 0.1f), car.transform).AddComponent<Rigidbody>();
 		car.JeepGlassFrontRigidBody = Box("JeepGlassFront", new Vector3(0, 1.5f, 0.9f), new Vector3(1.6f, 0.8f, 0.1f), car.transform).AddComponent<Rigidbody>();
 
 		GameObject animals = new GameObject("Animals");
 		Shared["AnimalsObj"] = animals;
 		List<MonoBehaviour> animalScripts = new List<MonoBehaviour>();
-		AICharacterControllerBackUp raptor = Make<AICharacterControllerBackUp>("AICharacterControllerBackUp", animals.transform);
-		raptor.Dinosaur = raptor.Raptor = true;
-		raptor.AnimalNo = raptor.AnimalTypeNo = 1;
+		AICharacterControllerBackUp raptor = Animal("AICharacterControllerBackUp", "Raptor", 1, animals.transform, animalScripts);
+		raptor.Raptor = true;
 		raptor.AnimalAttackDamage = 5;
 		raptor.XpAddValue = 10;
-		GameObject body = Box("RaptorBody", Vector3.zero, new Vector3(1, 2, 2), raptor.transform);
-		raptor.AnimalCodeObj = raptor.gameObject;
-		raptor.AnimalObj = new GameObject("RaptorModel");
-		raptor.AnimalObj.transform.parent = raptor.transform;
-		raptor.AnimalRenderer = raptor.AnimalObj.AddComponent<Renderer>();
-		raptor.AnimalAttackTransform = Spot("RaptorAttack", new Vector3(0, 0, 2));
-		raptor.AnimalAttackTransform.parent = raptor.transform;
-		raptor.AnimalTransform = raptor.transform;
-		raptor.AnimalColObj = body;
-		raptor.AnimalColTrans = body.transform;
-		raptor.AnimalCollider = body.GetComponent<Collider>();
-		raptor.AnimalRigidbody = body.AddComponent<Rigidbody>();
-		raptor.AnimalAnimation = raptor.gameObject.AddComponent<Animation>();
-		raptor.AnimalNavMeshAgent = raptor.gameObject.AddComponent<NavMeshAgent>();
-		raptor.OurCharacterController = raptor.gameObject.AddComponent<CharacterController>();
-		raptor.gameObject.layer = 2;
-		raptor.OurAnimalSFXController = raptor.gameObject.AddComponent<AnimalSFXController>();
-		raptor.OurWanderingAICharacterController = raptor.gameObject.AddComponent<WanderingAICharacterController>();
-		raptor.OurHeadLookController = raptor.gameObject.AddComponent<HeadLookController>();
-		raptor.OurNormalCharacterMotor = raptor.gameObject.AddComponent<NormalCharacterMotor>();
-		raptor.OurLegAnimator = raptor.gameObject.AddComponent<LegAnimator>();
-		raptor.OurWanderingAICharacterController.OurCharacterController = raptor.OurCharacterController;
-		raptor.OurWanderingAICharacterController.AnimalTransform = raptor.transform;
-		animalScripts.AddRange(new MonoBehaviour[] { raptor, raptor.OurAnimalSFXController, raptor.OurWanderingAICharacterController });
+		Animal("AICharacterControllerBackUp2", "Grazer", 6, animals.transform, animalScripts).XpAddValue = 5;
 		AIPteradactylCharacterController flyer = Make<AIPteradactylCharacterController>("AIPteradactylCharacterController", animals.transform);
 		RagdollInstantiator flyerRagdoll = flyer.gameObject.AddComponent<RagdollInstantiator>();
 		flyer.OurRagdollInstantiator = flyerRagdoll;
@@ -287,7 +264,7 @@ public static class Scene
 		octopus.OctopusAnimation = octopus.OctopusObj.AddComponent<Animation>();
 		octopus.OctopusAnimation.Play("OctopusAttack");
 		octopus.OctopusAnimation["OctopusAttack"].wrapMode = WrapMode.Loop;
-		for (int i = 0; i < 67; i++) octopus.OctopusSpawnTransfom[i] = Spot("OctopusSpawn" + i, new Vector3(360 + i % 9 * 10, 0, 360 + i / 9 * 10));
+		for (int i = 0; i < 67; i++) octopus.OctopusSpawnTransfom[i] = Spot("OctopusSpawn" + i, new Vector3(210 + i % 9 * 10, 0, -90 + i / 9 * 10));
 		for (int i = 0; i < 8; i++)
 		{
 			octopus.OctopusCollideTransfom[i] = Spot("OctopusCollide" + i, new Vector3(0, 1, i));
@@ -332,6 +309,7 @@ public static class Scene
 		tents[1].transform.position = quest.BuildTransform[0].position;
 		quest.BuildItemOn[0] = tents[1];
 		Fill(scripts);
+		for (int i = 1; i < 4; i++) human.ProxMineObj[i].SetActive(false);
 		flyer.GasCanister = human.GasCanisterTransform;
 		for (int i = 1; i < 4; i++) flyer.ProxMineTrams[i] = human.ProxMineTransform[i];
 		Dictionary<string, UnityEngine.Object> global = Shared;
@@ -341,6 +319,39 @@ public static class Scene
 			Fill(new[] { animal });
 		}
 		Shared = global;
+	}
+
+	// A generic animal of the Dinosaur kind with its body, model, attack point and the plug-ins it drives.
+	static AICharacterControllerBackUp Animal(string name, string part, int no, Transform parent, List<MonoBehaviour> scripts)
+	{
+		AICharacterControllerBackUp animal = Make<AICharacterControllerBackUp>(name, parent);
+		animal.Dinosaur = true;
+		animal.AnimalNo = animal.AnimalTypeNo = no;
+		GameObject body = Box(part + "Body", Vector3.zero, new Vector3(1, 2, 2), animal.transform);
+		animal.AnimalCodeObj = animal.gameObject;
+		animal.AnimalObj = new GameObject(part + "Model");
+		animal.AnimalObj.transform.parent = animal.transform;
+		animal.AnimalRenderer = animal.AnimalObj.AddComponent<Renderer>();
+		animal.AnimalAttackTransform = Spot(part + "Attack", new Vector3(0, 0, 2));
+		animal.AnimalAttackTransform.parent = animal.transform;
+		animal.AnimalTransform = animal.transform;
+		animal.AnimalColObj = body;
+		animal.AnimalColTrans = body.transform;
+		animal.AnimalCollider = body.GetComponent<Collider>();
+		animal.AnimalRigidbody = body.AddComponent<Rigidbody>();
+		animal.AnimalAnimation = animal.gameObject.AddComponent<Animation>();
+		animal.AnimalNavMeshAgent = animal.gameObject.AddComponent<NavMeshAgent>();
+		animal.OurCharacterController = animal.gameObject.AddComponent<CharacterController>();
+		animal.gameObject.layer = 2;
+		animal.OurAnimalSFXController = animal.gameObject.AddComponent<AnimalSFXController>();
+		animal.OurWanderingAICharacterController = animal.gameObject.AddComponent<WanderingAICharacterController>();
+		animal.OurHeadLookController = animal.gameObject.AddComponent<HeadLookController>();
+		animal.OurNormalCharacterMotor = animal.gameObject.AddComponent<NormalCharacterMotor>();
+		animal.OurLegAnimator = animal.gameObject.AddComponent<LegAnimator>();
+		animal.OurWanderingAICharacterController.OurCharacterController = animal.OurCharacterController;
+		animal.OurWanderingAICharacterController.AnimalTransform = animal.transform;
+		scripts.AddRange(new MonoBehaviour[] { animal, animal.OurAnimalSFXController, animal.OurWanderingAICharacterController });
+		return animal;
 	}
 
 	// Pickup spots of one kind (row) on tents or shacks: an even share per camp, 4 apart along x.

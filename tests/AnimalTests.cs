@@ -58,6 +58,23 @@ public class AnimalTests
 	}
 
 	[Fact]
+	public void Rules_OtherKindsSpawnAtRandomPointsAndRespawnInRangeWhenTooFarOrDead()
+	{
+		Harness.StartGame();
+		AICharacterControllerBackUp grazer = Harness.Get<AICharacterControllerBackUp>("AICharacterControllerBackUp2");
+		Assert.InRange(Vector3.Distance(grazer.transform.position, Player().position), 75, 200);
+		grazer.transform.position = new Vector3(500, 0, -400);
+		EngineHost.Frames(61);
+		Assert.InRange(Vector3.Distance(grazer.transform.position, Player().position), 150, 200);
+		Player().position = grazer.transform.position + new Vector3(-20, 0, 0);
+		for (int i = 0; i < 3; i++) Shoot(grazer.transform.position);
+		EngineHost.Frames(140);
+		Assert.False(grazer.AnimalDead);
+		Assert.InRange(Vector3.Distance(grazer.transform.position, Player().position), 150, 200);
+		Assert.Equal(5, Harness.Get<DinosaurMainLoop>("MainLoop").XPBarNo);
+	}
+
+	[Fact]
 	public void Rules_VelociraptorHurtsOnceAnAttackInsteadOfKilling()
 	{
 		Harness.StartGame();
@@ -95,7 +112,8 @@ public class AnimalTests
 		StartUnlocked(2);
 		AIPteradactylCharacterController flyer = Harness.Get<AIPteradactylCharacterController>("AIPteradactylCharacterController");
 		Assert.True(flyer.PterdactylObj.activeSelf);
-		Assert.True(Vector3.Distance(flyer.transform.position, Player().position) >= 175);
+		Assert.InRange(flyer.transform.position.x, 50, 555);
+		Assert.InRange(flyer.transform.position.z, -500, 50);
 		Assert.Equal(39, flyer.transform.position.y, 1);
 		Player().position = flyer.transform.position + flyer.transform.forward * 30 - new Vector3(0, 39, 0);
 		EngineHost.Frames(30);

@@ -125,7 +125,7 @@ public class GameLoopTests
 		Assert.Equal(60, main.OurCamera.farClipPlane);
 		main = PlayEdition(null, 1);
 		Assert.Equal("DeerRemove Leaf Leaf5 Leaf7", Kept());
-		Assert.Equal(300, main.OurCamera.farClipPlane);
+		Assert.Equal(150, main.OurCamera.farClipPlane);
 	}
 
 	[Fact]

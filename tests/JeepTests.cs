@@ -98,6 +98,10 @@ public class JeepTests
 		Assert.Equal(0f, car.Cars[0].handbrakeInput);
 		Assert.Equal("99%", car.GasCansPercentLabel.text);
 		Assert.Equal(99, PlayerPrefs.GetInt("GasLevelNo"));
+		car.transform.position = new Vector3(250, 0, -50);
+		EngineHost.Frames(21);
+		Assert.True(car.WaterSplash.activeSelf);
+		Assert.Equal(1.03f, car.WaterSplashTransform.position.y, 3);
 	}
 
 	[Fact]
@@ -110,7 +114,7 @@ public class JeepTests
 		EngineHost.Frames(20);
 		EngineHost.Release("w");
 		Assert.Equal(1f, car.OurCamera.fieldOfView);
-		Assert.Equal(359f, car.OurCamera.farClipPlane);
+		Assert.Equal(209f, car.OurCamera.farClipPlane);
 		EngineHost.SetAxis("Mouse Y", -1);
 		EngineHost.Frames(10);
 		EngineHost.SetAxis("Mouse Y", 0);

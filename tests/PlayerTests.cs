@@ -112,6 +112,7 @@ public class PlayerTests
 		Assert.Equal("100%", human.HealthPercentLabel.text);
 		Assert.Equal(0, PlayerPrefs.GetInt("MediKitsNo"));
 		Assert.False(human.ItemsView);
+		Assert.False(human.ProxMineObj[1].activeSelf);
 		human.gameObject.SendMessage("UseProxMine");
 		EngineHost.Frames(20);
 		Assert.True(human.ProxMineObj[1].activeSelf);
@@ -233,12 +234,12 @@ public class PlayerTests
 		Harness.StartGame();
 		AIHumanCharacterControllerJS human = Human();
 		Assert.True(human.SnowObj.activeSelf);
-		human.HumanTransform.position = new Vector3(400, 0, 400);
+		human.HumanTransform.position = new Vector3(250, 0, -50);
 		EngineHost.Frames(36);
 		Assert.False(human.SnowObj.activeSelf);
 		Assert.True(human.WaterSplash.activeSelf);
 		Assert.Equal(1.03f, human.WaterSplashTransform.position.y, 3);
-		human.HumanTransform.position = new Vector3(0, 0, 300);
+		human.HumanTransform.position = new Vector3(0, 0, 60);
 		EngineHost.Frames(36);
 		Assert.False(human.WaterSplash.activeSelf);
 	}
