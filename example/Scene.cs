@@ -103,10 +103,8 @@ public static class Scene
 		main.AnimalsQuestUnlocked = new int[47];
 		SceneController control = Make<SceneController>("SceneController");
 		control.DinoSpawnMax = 8;
-		control.SafariSpawnMax = control.IceAgeSpawnMax = 4;
 		Vector3[] spawns = { new Vector3(90, 0, -60), new Vector3(140, 0, -20), new Vector3(120, 0, -120), new Vector3(180, 0, -40), new Vector3(170, 0, -90), new Vector3(60, 0, -190), new Vector3(250, 0, -200), new Vector3(400, 0, -300) };
 		for (int i = 0; i < 8; i++) control.DinoSpawnTransform[i] = Spot("AnimalSpawn" + i, spawns[i]);
-		for (int i = 0; i < 4; i++) control.SafariSpawnTransform[i] = control.IceAgeSpawnTransform[i] = control.DinoSpawnTransform[i];
 		control.RaptorSpawnTransform = Spot("RaptorSpawn", control.DinoSpawnTransform[0].position);
 		control.VelociraptorSpawnTransform = Spot("VelociraptorSpawn", control.DinoSpawnTransform[1].position);
 

@@ -184,17 +184,6 @@ public class GameLoopTests
 	}
 
 	[Fact]
-	public void Rules_HealthStopsAtZeroAndKills()
-	{
-		Harness.StartGame();
-		Main.SendMessage("HealthMinus", 40);
-		Assert.Equal(0, PlayerPrefs.GetInt("HealthBarNoAmount"));
-		Assert.Equal("0%", Main.HealthPercentLabel.text);
-		Assert.True(Harness.Get<AIHumanCharacterControllerJS>("AIHumanCharacterControllerJS").RangerDead);
-		Assert.True(Main.BloodSlashGUIObj.activeSelf);
-	}
-
-	[Fact]
 	public void Rules_HealthHudShowsForANearGroupAndHides125FramesAfter()
 	{
 		Harness.StartGame();
@@ -285,6 +274,7 @@ public class GameLoopTests
 		Assert.False(menu.MoreUIObj.activeSelf);
 		Assert.True(Main.NGUIAllObj.activeSelf);
 		Assert.True(Main.OurCamera.enabled);
+		Assert.False(menu.MenuScreen);
 	}
 
 	[Fact]

@@ -167,21 +167,6 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Rules_OptionsFromTheGameCloseBackIntoTheGame()
-	{
-		Harness.StartGame();
-		MenuMainLoop menu = Menu();
-		DinosaurMainLoop main = Harness.Get<DinosaurMainLoop>("MainLoop");
-		main.gameObject.SendMessage("OptionsClicked");
-		Assert.True(menu.MoreUIObj.activeSelf);
-		Assert.False(main.NGUIAllObj.activeSelf);
-		Send("MoreClosed");
-		Assert.False(menu.MoreUIObj.activeSelf);
-		Assert.True(main.NGUIAllObj.activeSelf && main.OurCamera.enabled);
-		Assert.False(menu.MenuScreen);
-	}
-
-	[Fact]
 	public void Rules_ShopPricesFollowTheEdition()
 	{
 		Harness.StartAtMenu();

@@ -209,6 +209,7 @@ public class PlayerTests
 		Assert.Equal("0%", human.HealthPercentLabel.text);
 		Assert.Equal(0, human.HealthBarTransform.localScale.x);
 		Assert.True(human.RangerDead);
+		Assert.True(human.BloodSlashGUIObj.activeSelf);
 		main.SendMessage("HealthMinus", 5);
 		Assert.Equal(0, PlayerPrefs.GetInt("HealthBarNoAmount"));
 		Assert.Equal(1, Ragdolls());

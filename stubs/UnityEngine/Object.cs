@@ -62,12 +62,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			return World.Instantiate(original, position, rotation, true);
-		}
-
-		public static Object Instantiate(Object original)
-		{
-			return World.Instantiate(original, Vector3.zero, Quaternion.identity, false);
+			return World.Instantiate(original, position, rotation);
 		}
 
 		public static void Destroy(Object obj)
@@ -103,8 +98,6 @@ namespace UnityEngine
 		internal bool isAsset;
 		public string tag = "Untagged";
 		public int layer;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -208,24 +201,9 @@ namespace UnityEngine
 			World.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver);
 		}
 
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			World.Send(this, methodName, value, true, options);
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			World.Broadcast(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-		}
-
 		public void BroadcastMessage(string methodName, SendMessageOptions options)
 		{
 			World.Broadcast(this, methodName, null, false, options);
-		}
-
-		public void BroadcastMessage(string methodName, object value)
-		{
-			World.Broadcast(this, methodName, value, true, SendMessageOptions.RequireReceiver);
 		}
 
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
@@ -275,24 +253,9 @@ namespace UnityEngine
 			gameObject.SendMessage(methodName);
 		}
 
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			gameObject.SendMessage(methodName, options);
-		}
-
 		public void SendMessage(string methodName, object value)
 		{
 			gameObject.SendMessage(methodName, value);
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			gameObject.SendMessage(methodName, value, options);
-		}
-
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			gameObject.BroadcastMessage(methodName, value, options);
 		}
 
 		internal virtual void OnCloned()
@@ -359,11 +322,6 @@ namespace UnityEngine
 		{
 			parentValue = value;
 			value.children.Add(this);
-		}
-
-		public int childCount
-		{
-			get { return children.Count; }
 		}
 
 		public Transform GetChild(int index)

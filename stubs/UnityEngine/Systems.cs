@@ -106,7 +106,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Values[key] = value; }
 		public static void SetFloat(string key, float value) { Values[key] = value; }
 		public static void SetString(string key, string value) { Values[key] = value; }
-		public static void DeleteAll() { Values.Clear(); }
 
 		public static void Save()
 		{

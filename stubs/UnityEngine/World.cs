@@ -228,17 +228,14 @@ namespace UnityEngine
 			finally { Building--; }
 		}
 
-		internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation, bool place)
+		internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = original is Component comp ? comp.gameObject : (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject clone = CloneTree(source, map);
 			clone.name = source.name + "(Clone)";
-			if (place)
-			{
-				clone.transform.localPosition = position;
-				clone.transform.localRotation = rotation;
-			}
+			clone.transform.localPosition = position;
+			clone.transform.localRotation = rotation;
 			foreach (KeyValuePair<Object, Object> pair in map)
 			if (pair.Value is Component c && !(c is Transform)) Remap(c, map);
 			if (clone.activeInHierarchy) AwakeTree(clone);
