@@ -93,7 +93,7 @@ public static class Program
 			Type type = f != null ? f.FieldType : p.PropertyType;
 			if (value != null && i == path.Length - 1)
 			{
-				object v = type == typeof(bool) ? bool.Parse(value) : type == typeof(string) ? value : type == typeof(Vector3) ? Vector(value) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+				object v = type == typeof(Vector3) ? Vector(value) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 				if (f != null) f.SetValue(target, v); else p.SetValue(target, v);
 				return v;
 			}

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public static partial class EngineHost
+public static class EngineHost
 {
 	public static List<string> Calls = new List<string>();
 
@@ -25,7 +25,6 @@ public static partial class EngineHost
 		Calls.Clear();
 		FrameCount = 0;
 		Time.time = 0;
-		Time.deltaTime = 1 / 30f;
 		Input.Held.Clear();
 		Input.Down.Clear();
 		Input.Up.Clear();

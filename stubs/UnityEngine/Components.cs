@@ -9,7 +9,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 	}
 
@@ -17,10 +16,9 @@ namespace UnityEngine
 	{
 		public Vector3 velocity, angularVelocity;
 		public bool isKinematic;
-		public bool sleeping;
 
-		public void WakeUp() { sleeping = false; }
-		public void Sleep() { sleeping = true; }
+		public void WakeUp() { }
+		public void Sleep() { }
 		public void AddForce(Vector3 force) { velocity += force; }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier) { velocity += (transform.position - explosionPosition).normalized * explosionForce; }

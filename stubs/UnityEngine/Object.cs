@@ -188,27 +188,27 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName)
 		{
-			World.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver);
+			World.Send(this, methodName, null, SendMessageOptions.RequireReceiver);
 		}
 
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
-			World.Send(this, methodName, null, false, options);
+			World.Send(this, methodName, null, options);
 		}
 
 		public void SendMessage(string methodName, object value)
 		{
-			World.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver);
+			World.Send(this, methodName, value, SendMessageOptions.RequireReceiver);
 		}
 
 		public void BroadcastMessage(string methodName, SendMessageOptions options)
 		{
-			World.Broadcast(this, methodName, null, false, options);
+			World.Broadcast(this, methodName, null);
 		}
 
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
 		{
-			World.Broadcast(this, methodName, value, true, options);
+			World.Broadcast(this, methodName, value);
 		}
 	}
 

@@ -13,7 +13,7 @@ namespace UnityEngine
 		public static float deltaTime = 1 / 30f;
 	}
 
-	public enum KeyCode { None, Escape, M, Space, UpArrow, DownArrow, Return, H, W, S }
+	public enum KeyCode { Escape, M, Space, UpArrow, DownArrow }
 
 	public static class Input
 	{
@@ -174,11 +174,8 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		public static int level;
-
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges)
 		{
-			level = index;
 		}
 	}
 
@@ -259,7 +256,7 @@ namespace UnityEngine
 			{
 				if (!(c is Collider col) || !col.enabled || col.destroyed || col.gameObject.isAsset || !col.gameObject.activeInHierarchy) continue;
 				if ((layerMask & (1 << col.gameObject.layer)) == 0) continue;
-				Vector3 min = col.transform.position + col.center - col.size * 0.5f, max = min + col.size;
+				Vector3 min = col.transform.position - col.size * 0.5f, max = min + col.size;
 				float tmin = 0, tmax = best;
 				Vector3 n = Vector3.zero;
 				bool hit = true;

@@ -89,7 +89,7 @@ namespace UnityEngine
 			EnsureAwake((MonoBehaviour)c);
 		}
 
-		internal static void Send(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
+		internal static void Send(GameObject go, string name, object value, SendMessageOptions options)
 		{
 			bool received = false;
 			if (go.activeInHierarchy)
@@ -106,12 +106,12 @@ namespace UnityEngine
 			Console.Error.WriteLine("SendMessage " + name + " has no receiver on " + go.name + "!");
 		}
 
-		internal static void Broadcast(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
+		internal static void Broadcast(GameObject go, string name, object value)
 		{
 			if (!go.activeInHierarchy) return;
-			Send(go, name, value, hasValue, SendMessageOptions.DontRequireReceiver);
+			Send(go, name, value, SendMessageOptions.DontRequireReceiver);
 			foreach (Transform child in go.transform.children.ToArray())
-			Broadcast(child.gameObject, name, value, hasValue, options);
+			Broadcast(child.gameObject, name, value);
 		}
 
 		static bool Live(Component c)
@@ -143,7 +143,7 @@ namespace UnityEngine
 			foreach (Coroutine co in Coroutines.ToArray())
 			{
 				if (co.done) continue;
-				if (IsNull(co.owner) || !co.owner.gameObject.activeInHierarchy) co.done = true;
+				if (Object.IsNull(co.owner) || !co.owner.gameObject.activeInHierarchy) co.done = true;
 				else if (Ready(co)) Step(co);
 			}
 			Coroutines.RemoveAll(co => co.done);
@@ -152,11 +152,6 @@ namespace UnityEngine
 			if (Live(c) && (!(c is Behaviour b) || b.enabled)) c.EngineUpdate();
 			FinishDestroys();
 			FinishLoads();
-		}
-
-		static bool IsNull(Object o)
-		{
-			return Object.IsNull(o);
 		}
 
 		static bool Ready(Coroutine co)
@@ -277,7 +272,7 @@ namespace UnityEngine
 			{
 				object v = f.GetValue(c);
 				if (v is Object o && map.TryGetValue(o, out Object m)) f.SetValue(c, m);
-				else if (v is Array a && !(v is string))
+				else if (v is Array a)
 				{
 					Array copy = (Array)a.Clone();
 					for (int i = 0; i < copy.Length; i++)
