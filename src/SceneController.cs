@@ -71,33 +71,38 @@ public class SceneController : MonoBehaviour
 
 	// Each New... call moves its transform to one of the first DinoSpawnMax dino spawn points.
 	// The int Random.Range leaves out DinoSpawnMax, so DinoSpawnMax must be 1 or more.
+	private Vector3 RandomDinoSpawn()
+	{
+		return DinoSpawnTransform[Random.Range(0, DinoSpawnMax)].position;
+	}
+
 	public virtual void NewSpawn()
 	{
-		RaptorSpawnTransform.position = DinoSpawnTransform[Random.Range(0, DinoSpawnMax)].position;
+		RaptorSpawnTransform.position = RandomDinoSpawn();
 	}
 
 	public virtual void NewVelociraptorSpawn()
 	{
-		VelociraptorSpawnTransform.position = DinoSpawnTransform[Random.Range(0, DinoSpawnMax)].position;
+		VelociraptorSpawnTransform.position = RandomDinoSpawn();
 	}
 
 	public virtual void NewInsectorsaurusSpawn()
 	{
-		InsectorsaurusSpawnTransform.position = DinoSpawnTransform[Random.Range(0, DinoSpawnMax)].position;
+		InsectorsaurusSpawnTransform.position = RandomDinoSpawn();
 	}
 
 	public virtual void NewInsectorsaurusDest()
 	{
-		InsectorsaurusDestTransform.position = DinoSpawnTransform[Random.Range(0, DinoSpawnMax)].position;
+		InsectorsaurusDestTransform.position = RandomDinoSpawn();
 	}
 
 	public virtual void NewBeeSpawn()
 	{
-		BeeSpawnTransform.position = DinoSpawnTransform[Random.Range(0, DinoSpawnMax)].position;
+		BeeSpawnTransform.position = RandomDinoSpawn();
 	}
 
 	public virtual void NewBeeDest()
 	{
-		BeeDestTransform.position = DinoSpawnTransform[Random.Range(0, DinoSpawnMax)].position;
+		BeeDestTransform.position = RandomDinoSpawn();
 	}
 }
