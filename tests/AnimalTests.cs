@@ -63,10 +63,12 @@ public class AnimalTests
 		Harness.StartGame();
 		AICharacterControllerBackUp grazer = Harness.Get<AICharacterControllerBackUp>("AICharacterControllerBackUp2");
 		Assert.InRange(Vector3.Distance(grazer.transform.position, Player().position), 75, 200);
+		Player().position = new Vector3(80, 0, -70);
 		grazer.transform.position = new Vector3(500, 0, -400);
-		EngineHost.Frames(61);
+		Assert.True(System.Threading.Tasks.Task.Run(() => EngineHost.Frames(61)).Wait(10000));
 		Assert.InRange(Vector3.Distance(grazer.transform.position, Player().position), 150, 200);
 		Player().position = grazer.transform.position + new Vector3(-20, 0, 0);
+		EngineHost.Frame();
 		for (int i = 0; i < 3; i++) Shoot(grazer.transform.position);
 		EngineHost.Frames(140);
 		Assert.False(grazer.AnimalDead);
