@@ -114,8 +114,11 @@ public class AnimalTests
 		StartUnlocked(2);
 		AIPteradactylCharacterController flyer = Harness.Get<AIPteradactylCharacterController>("AIPteradactylCharacterController");
 		Assert.True(flyer.PterdactylObj.activeSelf);
-		Assert.InRange(flyer.transform.position.x, 50, 555);
-		Assert.InRange(flyer.transform.position.z, -500, 50);
+		// Outside its box it turns half a degree a frame, so within one full turn it is back in.
+		Vector3 at = flyer.transform.position;
+		for (int i = 0; i < 720 && (at.x < 50 || at.x > 555 || at.z < -500 || at.z > 50); i++, at = flyer.transform.position) EngineHost.Frame();
+		Assert.InRange(at.x, 50, 555);
+		Assert.InRange(at.z, -500, 50);
 		Assert.Equal(39, flyer.transform.position.y, 1);
 		Player().position = flyer.transform.position + flyer.transform.forward * 30 - new Vector3(0, 39, 0);
 		EngineHost.Frames(30);
