@@ -570,6 +570,18 @@ public class DinosaurMainLoop : MonoBehaviour
         OurMenuScriptObj.SendMessage("FadeOutMenuSetup", SendMessageOptions.DontRequireReceiver);
     }
 
+    private void GameBeginFadeOut()
+    {
+        if (!GameBeginFade)
+        {
+            GameBeginFade = true;
+            if (OurMenuScriptObj != null)
+            {
+                OurMenuScriptObj.SendMessage("FadeOutSetup", SendMessageOptions.DontRequireReceiver);
+            }
+        }
+    }
+
     /// <summary>
     /// Leaves the game for the menu. Animals are paused and all game HUD is hidden. Without a menu
     /// object, a new session starts straight away.
@@ -941,14 +953,7 @@ public class DinosaurMainLoop : MonoBehaviour
                 MapAreaString = RuntimeServices.op_Addition("Map", iLoop.ToString("f0"));
                 // The fade is sent only once, when the first area starts loading. If no area is
                 // within 80 units, it is sent after the loop.
-                if (!GameBeginFade)
-                {
-                    GameBeginFade = true;
-                    if (OurMenuScriptObj != null)
-                    {
-                        OurMenuScriptObj.SendMessage("FadeOutSetup", SendMessageOptions.DontRequireReceiver);
-                    }
-                }
+                GameBeginFadeOut();
 
                 asyncMap[iLoop] = Application.LoadLevelAdditiveAsync(MapAreaString);
                 // Waits for each scene to finish before testing the next area, so areas load one
@@ -959,14 +964,7 @@ public class DinosaurMainLoop : MonoBehaviour
             iLoop++;
         }
 
-        if (!GameBeginFade)
-        {
-            GameBeginFade = true;
-            if (OurMenuScriptObj != null)
-            {
-                OurMenuScriptObj.SendMessage("FadeOutSetup", SendMessageOptions.DontRequireReceiver);
-            }
-        }
+        GameBeginFadeOut();
 
         // AnimalsSetUp runs before the "Restart" broadcast and PrefsUpdate, so unlock flags are in
         // place when animals and HUD counters reset.
