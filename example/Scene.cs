@@ -102,8 +102,8 @@ public static class Scene
 		main.SungaAwayTweener = Tween("SungaAwayTween", main.gameObject, "AwayTweenerFinished", out main.SungaAwayTweenGUIObj);
 		main.AnimalsQuestUnlocked = new int[47];
 		SceneController control = Make<SceneController>("SceneController");
-		control.DinoSpawnMax = 16;
 		Vector3[] spawns = { new Vector3(90, 0, -60), new Vector3(140, 0, -20), new Vector3(120, 0, -120), new Vector3(180, 0, -40), new Vector3(170, 0, -90), new Vector3(60, 0, -190), new Vector3(250, 0, -200), new Vector3(400, 0, -300), new Vector3(90, 0, 40), new Vector3(210, 0, -160), new Vector3(140, 0, 40), new Vector3(170, 0, -130), new Vector3(80, 0, -250), new Vector3(50, 0, 0), new Vector3(110, 0, -200), new Vector3(270, 0, -50) };
+		control.DinoSpawnMax = spawns.Length;
 		for (int i = 0; i < spawns.Length; i++) control.DinoSpawnTransform[i] = Spot("AnimalSpawn" + i, spawns[i]);
 		control.RaptorSpawnTransform = Spot("RaptorSpawn", control.DinoSpawnTransform[0].position);
 		control.VelociraptorSpawnTransform = Spot("VelociraptorSpawn", control.DinoSpawnTransform[1].position);
