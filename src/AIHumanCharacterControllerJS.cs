@@ -838,7 +838,7 @@ public class AIHumanCharacterControllerJS : MonoBehaviour
 		PickUpGunClipActive[PickedUpGunClipNo] = true;
 		TmpLoopCount = 0;
 		float TmpDistance;
-		// Unlike the gas can search, this loop has no try limit. It only ends once a point 65
+		// Like the gas can search, this loop gives up after 300 tries, or ends once a point 65
 		// units or more away on a built tent or shack is found.
 		while(true) ///	split 50/50 to a tent or shack and firstly its creating a random number to match next check!
 		{
@@ -858,6 +858,8 @@ public class AIHumanCharacterControllerJS : MonoBehaviour
 				if (TmpDistance < 65) ResultOk = false;
 				if (!ShackBuilt[ShackGunClipTentNo[rndNewIntNo]]) ResultOk = false;
 			}
+			TmpLoopCount++;
+			if (TmpLoopCount > 300) break;
 			if (ResultOk) break;
 		}
 		TmpLoopCount = 0;
@@ -870,6 +872,8 @@ public class AIHumanCharacterControllerJS : MonoBehaviour
 				rndNewIntNo = Random.Range(0,91);
 				if (SupplyTentGunClipPoUsed[rndNewIntNo]) ResultOk = false;
 				if (!SupplyTentBuilt[SupplyTentGunClipTentNo[rndNewIntNo]]) ResultOk = false;
+				TmpLoopCount++;
+				if (TmpLoopCount > 300) break;
 				if (ResultOk) break;
 			}
 			SupplyTentGunClipObj[rndNewIntNo].SetActive(true);
@@ -887,6 +891,8 @@ public class AIHumanCharacterControllerJS : MonoBehaviour
 				rndNewIntNo = Random.Range(0,35);
 				if (ShackGunClipPoUsed[rndNewIntNo]) ResultOk = false;
 				if (!ShackBuilt[ShackGunClipTentNo[rndNewIntNo]]) ResultOk = false;
+				TmpLoopCount++;
+				if (TmpLoopCount > 300) break;
 				if (ResultOk) break;
 			}
 			ShackGunClipObj[rndNewIntNo].SetActive(true);
@@ -925,6 +931,8 @@ public class AIHumanCharacterControllerJS : MonoBehaviour
 				if (TmpDistance < 65) ResultOk = false;
 				if (!ShackBuilt[ShackMediKitTentNo[rndNewIntNo]]) ResultOk = false;
 			}
+			TmpLoopCount++;
+			if (TmpLoopCount > 300) break;
 			if (ResultOk) break;
 		}
 		TmpLoopCount = 0;
@@ -937,6 +945,8 @@ public class AIHumanCharacterControllerJS : MonoBehaviour
 				rndNewIntNo = Random.Range(0,39);
 				if (SupplyTentMediKitPoUsed[rndNewIntNo]) ResultOk = false;
 				if (!SupplyTentBuilt[SupplyTentMediKitTentNo[rndNewIntNo]]) ResultOk = false;
+				TmpLoopCount++;
+				if (TmpLoopCount > 300) break;
 				if (ResultOk) break;
 			}
 			SupplyTentMediKitObj[rndNewIntNo].SetActive(true);
@@ -954,6 +964,8 @@ public class AIHumanCharacterControllerJS : MonoBehaviour
 				rndNewIntNo = Random.Range(0,21);
 				if (ShackMediKitPoUsed[rndNewIntNo]) ResultOk = false;
 				if (!ShackBuilt[ShackMediKitTentNo[rndNewIntNo]]) ResultOk = false;
+				TmpLoopCount++;
+				if (TmpLoopCount > 300) break;
 				if (ResultOk) break;
 			}
 			ShackMediKitObj[rndNewIntNo].SetActive(true);
@@ -1279,9 +1291,9 @@ public class AIHumanCharacterControllerJS : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Clears all scroll points, then places HowManyPickUpsScrolls[HowManyBuilt] scrolls. Each must
-	/// be at least 65 units from the player in the first check; the final slot is then re-picked
-	/// from free points on built tents or shacks.
+	/// Clears all scroll points, then places HowManyPickUpsScrolls[HowManyBuilt] scrolls. The first
+	/// check looks up to 300 times for a point 65 units or more from the player; the final slot is
+	/// then re-picked from free points on built tents or shacks.
 	/// </summary>
 	public virtual void QuestNewScrolls()
 	{
@@ -1304,6 +1316,7 @@ public class AIHumanCharacterControllerJS : MonoBehaviour
 		for (iLoop = 0;iLoop < HowManyPickUpsScrolls[HowManyBuilt];iLoop++)
 		{
 			PickUpQuestScrollActive[iLoop] = true;
+			TmpLoopCount = 0;
 			while(true)
 			{
 				ResultOk = true;
@@ -1322,8 +1335,11 @@ public class AIHumanCharacterControllerJS : MonoBehaviour
 					if (TmpDistance < 65) ResultOk = false;
 					if (!ShackBuilt[ShackQuestScrollTentNo[rndNewIntNo]]) ResultOk = false;
 				}
+				TmpLoopCount++;
+				if (TmpLoopCount > 300) break;
 				if (ResultOk) break;
 			}
+			TmpLoopCount = 0;
 			if (rndIntNo < 5)
 			{
 				PickUpQuestScrollIsTent[iLoop] = true;
@@ -1333,6 +1349,8 @@ public class AIHumanCharacterControllerJS : MonoBehaviour
 					rndNewIntNo = Random.Range(0,52);
 					if (SupplyTentQuestScrollPoUsed[rndNewIntNo]) ResultOk = false;
 					if (!SupplyTentBuilt[SupplyTentQuestScrollTentNo[rndNewIntNo]]) ResultOk = false;
+					TmpLoopCount++;
+					if (TmpLoopCount > 300) break;
 					if (ResultOk) break; 
 				}
 				SupplyTentQuestScrollObj[rndNewIntNo].SetActive(true);
@@ -1350,6 +1368,8 @@ public class AIHumanCharacterControllerJS : MonoBehaviour
 					rndNewIntNo = Random.Range(0,28);
 					if (ShackQuestScrollPoUsed[rndNewIntNo]) ResultOk = false;
 					if (!ShackBuilt[ShackQuestScrollTentNo[rndNewIntNo]]) ResultOk = false;
+					TmpLoopCount++;
+					if (TmpLoopCount > 300) break;
 					if (ResultOk) break;
 				}
 				ShackQuestScrollObj[rndNewIntNo].SetActive(true);

@@ -166,6 +166,28 @@ public class PlayerTests
 	}
 
 	[Fact]
+	public void Rules_PickUpsAndScrollsStillRespawnWhenEveryPointIsNearThePlayer()
+	{
+		Harness.StartGame();
+		AIHumanCharacterControllerJS human = Human();
+		Vector3 here = human.GunClipTrans[0].position;
+		foreach (Transform point in human.SupplyTentGunClipTrans.Concat(human.ShackGunClipTrans).Concat(human.SupplyTentMediKitTrans).Concat(human.ShackMediKitTrans).Concat(human.SupplyTentQuestScrollTrans).Concat(human.ShackQuestScrollTrans))
+		point.position = here;
+		human.MediKitTrans[0].position = here;
+		int clips = PlayerPrefs.GetInt("GunClipsNo"), kits = PlayerPrefs.GetInt("MediKitsNo");
+		human.HumanTransform.position = here;
+		Quest quest = Harness.Get<Quest>("Quest");
+		Assert.True(System.Threading.Tasks.Task.Run(() =>
+		{
+			EngineHost.Frame();
+			for (int k = 0; k < quest.AnimalQuestKillNo; k++) Harness.Find("MainLoop").SendMessage("StatsSetUp", 1);
+		}).Wait(10000));
+		Assert.Equal((clips + 1, kits + 1), (PlayerPrefs.GetInt("GunClipsNo"), PlayerPrefs.GetInt("MediKitsNo")));
+		Assert.True(human.PickUpGunClipActive[0] && human.PickUpMediKitActive[0] && human.PickUpQuestScrollActive[0]);
+		Assert.Equal(here, human.QuestScrollTrans[0].position);
+	}
+
+	[Fact]
 	public void Job25_WalkingOntoADroppedBonePaysOneXP()
 	{
 		Harness.StartGame();
