@@ -158,6 +158,11 @@ public class AIScarabCharacterController : MonoBehaviour
 							OurDinoMainLoop.ScarbIsTooFar[ScLoop] = false;
 							ScLoop++;
 						}
+						while (ScLoop < 12)
+						{
+							ScarabObj[ScLoop].SetActive(false);
+							ScLoop++;
+						}
 					}
 				}
 				iLoop++;
@@ -186,10 +191,17 @@ public class AIScarabCharacterController : MonoBehaviour
 				{
 					ScarabsDeadCountNo++;
 				}
-				// The swarm ends once every scarab in it is dead.
-				if (ScarabsDeadCountNo == ScarabsHowMany)
+				// The swarm ends once every scarab in it is dead or far away.
+				if (ScarabsDeadCountNo + ScarabsFarAwayNo == ScarabsHowMany)
 				{
 					ScarabsComingOut = false;
+					ScarabAllObj.SetActive(false);
+					iLoop = 0;
+					while (iLoop < 12)
+					{
+						OurDinoMainLoop.ScarbIsTooFar[iLoop] = true;
+						iLoop++;
+					}
 				}
 			}
 			else
@@ -254,12 +266,12 @@ public class AIScarabCharacterController : MonoBehaviour
 						ScarabTransform[ScLoop].rotation = Quaternion.Slerp(TmpTrans.rotation, GrdTilt * ScarabTransform[ScLoop].rotation, Time.deltaTime * GrdSmooth);
 					}
 					ScarabTransform[ScLoop].position = ScarabTransform[ScLoop].position + ScarabTransform[ScLoop].TransformDirection(Vector3.forward * ScarabSpeed[ScLoop]);
-					// When every scarab in the swarm is more than 60 from the player, the whole
-					// swarm is retired and all 12 slots are flagged too far.
+					// When every live scarab in the swarm is more than 60 from the player, the
+					// whole swarm is retired and all 12 slots are flagged too far.
 					if (!(AnimalDistance <= 60))
 					{
 						ScarabsFarAwayNo++;
-						if (ScarabsFarAwayNo == ScarabsHowMany)
+						if (ScarabsFarAwayNo + ScarabsDeadCountNo == ScarabsHowMany)
 						{
 							ScarabsComingOut = false;
 							ScarabAllObj.SetActive(false);

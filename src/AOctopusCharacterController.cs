@@ -22,6 +22,8 @@ public class AOctopusCharacterController : MonoBehaviour
 	public Transform[] OctopusCollideTransfom = new Transform[8];
 	public float[] OctopusCollideDistance = new float[8];
 	public float AnimalDistance;
+	public float AttackTime;
+	public float LastAttackTime;
 	public float XpAddValue;
 	public RaycastHit OurRayHit;
 	public LayerMask TerrainLayerMask;
@@ -100,14 +102,17 @@ public class AOctopusCharacterController : MonoBehaviour
 			return;
 		}
 		AnimalDistance = Vector3.Distance(OctopusSpawnTransfom[OctopusOutNo].position, Ranger.position);
-		if (OctopusAnimation["OctopusAttack"].normalizedTime == 0.3f)
+		AttackTime = OctopusAnimation["OctopusAttack"].normalizedTime % 1f;
+		// Each sound plays on the frame the attack passes its point, once per swing.
+		if (LastAttackTime < 0.3f && AttackTime >= 0.3f)
 		{
 			OctopusWooshSound.Play();
 		}
-		if (OctopusAnimation["OctopusAttack"].normalizedTime == 0.15f)
+		if (LastAttackTime < 0.15f && AttackTime >= 0.15f)
 		{
 			OctopusThunpSound.Play();
 		}
+		LastAttackTime = AttackTime;
 		// Collide point 6 tracks the water surface, and the splash sits 0.01 above it.
 		if (Physics.Raycast(OctopusCollideTransfom[6].position, -Vector3.up, out OurRayHit, 10f))
 		{

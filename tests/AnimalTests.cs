@@ -169,6 +169,9 @@ public class AnimalTests
 		Assert.False(scarabs.ScarabObj[shot].activeSelf);
 		Assert.True(scarabs.ScarabsComingOut);
 		Assert.Equal(2, Harness.Get<DinosaurMainLoop>("MainLoop").XPBarNo);
+		Player().position += new Vector3(0, 0, 100);
+		EngineHost.Frame();
+		Assert.False(scarabs.ScarabsComingOut || scarabs.ScarabAllObj.activeSelf);
 	}
 
 	[Fact]
@@ -179,6 +182,14 @@ public class AnimalTests
 		Player().position = octopus.OctopusSpawnTransfom[1].position + new Vector3(-25, 0, 0);
 		for (int i = 0; i < 600 && !octopus.OctopusOut; i++) EngineHost.Frame();
 		Assert.True(octopus.OctopusObj.activeSelf);
+		bool woosh = false, thump = false;
+		for (int i = 0; i < 30; i++)
+		{
+			EngineHost.Frame();
+			woosh |= octopus.OctopusWooshSound.isPlaying;
+			thump |= octopus.OctopusThunpSound.isPlaying;
+		}
+		Assert.True(woosh && thump);
 		Assert.False(Human().RangerDead);
 		Player().position = octopus.OctopusCollideTransfom[3].position;
 		EngineHost.Frame();
