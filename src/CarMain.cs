@@ -1390,7 +1390,6 @@ public class CarMain : MonoBehaviour
 		HighestVersion = OurSceneController.HighestVersion;
 		MobileVersion = OurSceneController.MobileVersion;
 		JeepAllObj.SetActive(true);
-		CanJeepDrive = false;
 		JeepEnter = false;
 		JeepExit = false;
 		JeepPickRiffle = false;
@@ -1434,6 +1433,7 @@ public class CarMain : MonoBehaviour
 		// After a restart, reverse no longer needs the car to stop first.
 		ReverseRequiresStop = false;
 		StopJeep();
+		CanJeepDrive = false;
 	}
 	
 	/// <summary>
