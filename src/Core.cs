@@ -91,7 +91,7 @@ public class Core : MonoBehaviour
 		// for TimeSpawn acts as a head start.
 		if (BirdOnScene < this.MaxBird && !(TimeSpawn < 5))
 		{
-			float d = Mathf.Round((float)UnityEngine.Random.Range(1, 4));
+			float d = Mathf.Round((float)UnityEngine.Random.Range(1, 7));
 			if (d == 1)
 			UnityEngine.Object.Instantiate(Gull, Spawn1.transform.position, Quaternion.identity);
 			if (d == 2)

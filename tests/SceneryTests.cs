@@ -26,10 +26,10 @@ public class SceneryTests
 		Array waypoints = (Array)Core.waypointList[groups];
 		Assert.Equal(new[] { "Waypoint0", "Waypoint1", "Waypoint2" }, Enumerable.Range(0, waypoints.length).Select(i => ((Transform)waypoints[i]).name));
 		Core core = Harness.Get<Core>("Core");
-		Vector3[] spawns = { core.Spawn1.position, core.Spawn2.position, core.Spawn3.position };
+		Vector3[] spawns = { core.Spawn1.position, core.Spawn2.position, core.Spawn3.position, core.Spawn4.position, core.Spawn5.position, core.Spawn6.position };
 		int gulls = Gulls();
 		for (int i = 0; i < 160 && Gulls() == gulls; i++) EngineHost.Frame();
-		for (int n = 1; n <= 3; n++)
+		for (int n = 1; n <= 6; n++)
 		{
 			Assert.Equal(gulls + n, Gulls());
 			EngineHost.Frames(148);
@@ -37,6 +37,7 @@ public class SceneryTests
 			EngineHost.Frames(3);
 		}
 		Assert.All(EngineHost.Objects().Where(g => g.name == "Gull(Clone)"), g => Assert.Contains(g.transform.position, spawns));
+		Assert.Contains(EngineHost.Objects(), g => g.name == "Gull(Clone)" && System.Array.IndexOf(spawns, g.transform.position) >= 3);
 	}
 
 	[Fact]
