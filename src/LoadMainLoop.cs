@@ -118,9 +118,12 @@ public class LoadMainLoop : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		jo.CallStatic("HideAds");
+		if (AndroidVersion)
+		{
+			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+			jo.CallStatic("HideAds");
+		}
 		// Each flag is stored as 1 or 0 so that scenes loaded later can read which edition is
 		// running.
 		bool flag = StreamVersion;

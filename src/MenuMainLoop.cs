@@ -272,7 +272,8 @@ public class MenuMainLoop : MonoBehaviour
 		}	
 
 		AndroidQuality = 1;
-		AndroidQuality = PlayerPrefs.GetInt("AndroidQuality");
+		if(PlayerPrefs.HasKey("AndroidQuality"))
+			AndroidQuality = PlayerPrefs.GetInt("AndroidQuality");
 		NoQualityObj.SetActive(true);
 		if(!KindleVersion)
 		{	
@@ -1258,6 +1259,12 @@ public class MenuMainLoop : MonoBehaviour
 				DesktopQuitButtonObj.SetActive(false);	
 			
 				if(AndroidVersion)	AndroidPlayButtonObj.SetActive(true);				
+				if(IosVersion)
+				{	
+					IosPlayButtonObj.SetActive(true);
+					MenuAwardsButtonObj.SetActive(true);
+					MenuLeaderButtonObj.SetActive(true);
+				}
 				if(MacVersion || PCVersion)
 				{	
 					DesktopPlayButtonObj.SetActive(true);

@@ -27,6 +27,7 @@ public class MenuTests
 		Assert.Equal((768, 1024, true), (Screen.width, Screen.height, Screen.fullScreen));
 		Assert.False(Harness.Find("GameCenterObj").activeSelf);
 		Assert.False(Harness.Find("IOSIADManagerObj").activeSelf);
+		Assert.DoesNotContain("CallStatic:HideAds", EngineHost.Calls);
 	}
 
 	[Fact]
@@ -44,6 +45,12 @@ public class MenuTests
 		EngineHost.Frames(61);
 		Assert.Null(Harness.Find("LoadingMainLoop"));
 		Assert.Null(Harness.Find("GUI Loading View"));
+		menu.PCVersion = false;
+		menu.IosVersion = true;
+		menu.ScrollOpen = true;
+		EngineHost.Frame();
+		Assert.True(menu.IosPlayButtonObj.activeSelf && menu.MenuAwardsButtonObj.activeSelf && menu.MenuLeaderButtonObj.activeSelf);
+		Assert.False(menu.DesktopPlayButtonObj.activeSelf);
 	}
 
 	[Fact]
