@@ -187,7 +187,8 @@ public class Quest : MonoBehaviour
                     Quest_Hours = Quest_Counter / 3600;
                     Quest_Minutes = (Quest_Counter % 3600) / 60;
                     Quest_Seconds = ((Quest_Counter % 3600) % 60);
-                    BuldProgressTimeLabel.text = Quest_Hours.ToString("f0") + "hr " + Quest_Minutes.ToString("f0") + "m " + Quest_Seconds.ToString("f0") + "secs";
+                    if (iLoop == BuildItemNo)
+                        BuldProgressTimeLabel.text = Quest_Hours.ToString("f0") + "hr " + Quest_Minutes.ToString("f0") + "m " + Quest_Seconds.ToString("f0") + "secs";
                 }
         }
     }
@@ -326,8 +327,8 @@ public class Quest : MonoBehaviour
             else
             {
                 // BuildItemNo still points at the last prompted slot, so Return buys the building
-                // currently shown.
-                if (!Quest_Build_In_Porgress[BuildItemNo])
+                // currently shown, once the pickaxe is bought.
+                if (!Quest_Build_In_Porgress[BuildItemNo] && BuildIBaughtPickAxe)
                     if (Input.GetKeyDown("return"))
                     {
                         QuestBuildNow();
@@ -506,6 +507,7 @@ public class Quest : MonoBehaviour
     public virtual void QuestBuildClose()
     {
         QuestScrollClosing = true;
+        QuestScrollOpening = false;
         QuestAnimation.Play("ScrollQuestClose");
         AnimalQuestObj.SetActive(false);
         QuestTouchObj.SetActive(false);

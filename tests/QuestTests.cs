@@ -49,10 +49,10 @@ public class QuestTests
 		EngineHost.Frames(45);
 	}
 
-	static void StartWithPickAxe(int xp)
+	static void StartWithPickAxe(int xp, bool pickAxe = true)
 	{
 		Harness.StartAtMenu();
-		PlayerPrefs.SetInt("ShopSQBought37", 2);
+		if (pickAxe) PlayerPrefs.SetInt("ShopSQBought37", 2);
 		PlayerPrefs.SetInt("XPBarNoAmount", xp);
 		PlayerPrefs.SetFloat("XPBarFloatNo", xp);
 		Play();
@@ -186,8 +186,11 @@ public class QuestTests
 	}
 
 	[Fact]
-	public void Rules_BuildNeedsSavedXpAndTakesItsFullTimeAcrossAMinute()
+	public void Rules_BuildNeedsThePickAxeAndSavedXpAndTakesItsFullTimeAcrossAMinute()
 	{
+		StartWithPickAxe(30, false);
+		Key("return", 30);
+		Assert.Equal(0, PlayerPrefs.GetInt("Quest_Build_In_Porgress0"));
 		StartWithPickAxe(9);
 		Key("return", 30);
 		Assert.Equal(0, PlayerPrefs.GetInt("Quest_Build_In_Porgress0"));
@@ -198,6 +201,13 @@ public class QuestTests
 		EngineHost.Frames(26);
 		Assert.Equal(0, PlayerPrefs.GetInt("Quest_Build_Built0"));
 		Assert.Matches("^0hr 0m (29|30)secs$", Quest().BuldProgressTimeLabel.text);
+		Quest quest = Quest();
+		quest.BuildMax = 2;
+		quest.Quest_Build_Available[1] = quest.Quest_Build_In_Porgress[1] = true;
+		quest.Quest_Total_Seconds[1] = 600;
+		PlayerPrefs.SetString("Quest_Date_Time_1", DateTime.Now.ToString("yyyyMMddHHmmss"));
+		EngineHost.Frames(26);
+		Assert.Matches("^0hr 0m (2[89]|30)secs$", quest.BuldProgressTimeLabel.text);
 	}
 
 	[Fact]
