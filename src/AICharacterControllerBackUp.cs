@@ -781,9 +781,9 @@ public class AICharacterControllerBackUp : MonoBehaviour
 
 	}
 
-	// Death is completed only after the Die clip has stopped. It switches to the fade material at
-	// full alpha so the fade-out can begin.
-	if (!AnimalDead && AnimalDying && !AnimalAnimation.IsPlaying("Die"))
+	// Death is completed only after the Die or RunDie clip has stopped. It switches to the fade
+	// material at full alpha so the fade-out can begin.
+	if (!AnimalDead && AnimalDying && !AnimalAnimation.IsPlaying("Die") && !AnimalAnimation.IsPlaying("RunDie"))
 
 	{
 

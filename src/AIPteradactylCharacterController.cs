@@ -692,7 +692,7 @@ public class AIPteradactylCharacterController : MonoBehaviour
     PterdactylDead = false;
     PterdactylHitCount = 0;
     GasHealth = 100;
-    PterdactylRenderer.material = PterdactylMaterial;
+    PterdactylRenderer.material = FadePterdactylMaterial;
     PterdactylFadeDead = 0;
     Color fadeColor = FadePterdactylMaterial.color;
     fadeColor.a = PterdactylFadeDead;
