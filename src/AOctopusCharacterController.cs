@@ -22,7 +22,6 @@ public class AOctopusCharacterController : MonoBehaviour
 	public Transform[] OctopusCollideTransfom = new Transform[8];
 	public float[] OctopusCollideDistance = new float[8];
 	public float AnimalDistance;
-	public float AttackTime;
 	public float LastAttackTime;
 	public float XpAddValue;
 	public RaycastHit OurRayHit;
@@ -73,6 +72,7 @@ public class AOctopusCharacterController : MonoBehaviour
 	{
 		float num;
 		Vector3 position;
+		float attackTime;
 		if (!OctopusOut && OctopusOn)
 		{
 			iLoop = 1;
@@ -102,17 +102,17 @@ public class AOctopusCharacterController : MonoBehaviour
 			return;
 		}
 		AnimalDistance = Vector3.Distance(OctopusSpawnTransfom[OctopusOutNo].position, Ranger.position);
-		AttackTime = OctopusAnimation["OctopusAttack"].normalizedTime % 1f;
+		attackTime = OctopusAnimation["OctopusAttack"].normalizedTime % 1f;
 		// Each sound plays on the frame the attack passes its point, once per swing.
-		if (LastAttackTime < 0.3f && AttackTime >= 0.3f)
+		if (LastAttackTime < 0.3f && attackTime >= 0.3f)
 		{
 			OctopusWooshSound.Play();
 		}
-		if (LastAttackTime < 0.15f && AttackTime >= 0.15f)
+		if (LastAttackTime < 0.15f && attackTime >= 0.15f)
 		{
 			OctopusThunpSound.Play();
 		}
-		LastAttackTime = AttackTime;
+		LastAttackTime = attackTime;
 		// Collide point 6 tracks the water surface, and the splash sits 0.01 above it.
 		if (Physics.Raycast(OctopusCollideTransfom[6].position, -Vector3.up, out OurRayHit, 10f))
 		{
