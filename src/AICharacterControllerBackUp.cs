@@ -1251,8 +1251,6 @@ public class AICharacterControllerBackUp : MonoBehaviour
 
 	AnimalRunAwayRanger = false;
 
-	AnimalCanRunLeap = false;
-
 	AnimalRunLeap = false;
 
 	AnimalDying = false;
