@@ -102,6 +102,8 @@ public class JeepTests
 		EngineHost.Frames(21);
 		Assert.True(car.WaterSplash.activeSelf);
 		Assert.Equal(1.03f, car.WaterSplashTransform.position.y, 3);
+		Harness.Find("MainLoop").SendMessage("VarInit");
+		Assert.False(car.CanJeepDrive || car.OurCarWheel1.CanJeepDrive || car.EngineIdleSound.isPlaying);
 	}
 
 	[Fact]
