@@ -194,14 +194,7 @@ public class AIScarabCharacterController : MonoBehaviour
 				// The swarm ends once every scarab in it is dead or far away.
 				if (ScarabsDeadCountNo + ScarabsFarAwayNo == ScarabsHowMany)
 				{
-					ScarabsComingOut = false;
-					ScarabAllObj.SetActive(false);
-					iLoop = 0;
-					while (iLoop < 12)
-					{
-						OurDinoMainLoop.ScarbIsTooFar[iLoop] = true;
-						iLoop++;
-					}
+					ScarabsRetire();
 				}
 			}
 			else
@@ -273,20 +266,25 @@ public class AIScarabCharacterController : MonoBehaviour
 						ScarabsFarAwayNo++;
 						if (ScarabsFarAwayNo + ScarabsDeadCountNo == ScarabsHowMany)
 						{
-							ScarabsComingOut = false;
-							ScarabAllObj.SetActive(false);
 							ScarabDead[ScLoop] = true;
-							iLoop = 0;
-							while (iLoop < 12)
-							{
-								OurDinoMainLoop.ScarbIsTooFar[iLoop] = true;
-								iLoop++;
-							}
+							ScarabsRetire();
 						}
 					}
 				}
 			}
 			ScLoop++;
+		}
+	}
+
+	private void ScarabsRetire()
+	{
+		ScarabsComingOut = false;
+		ScarabAllObj.SetActive(false);
+		iLoop = 0;
+		while (iLoop < 12)
+		{
+			OurDinoMainLoop.ScarbIsTooFar[iLoop] = true;
+			iLoop++;
 		}
 	}
 
