@@ -246,17 +246,17 @@ public class AIScarabCharacterController : MonoBehaviour
 					ScarabFaceAssassin[ScLoop].position = Vector3.Lerp(ScarabFaceAssassin[ScLoop].position, Ranger.position, ScarabCurrentFocus[ScLoop]);
 					ScarabLookAt[ScLoop].LookAt(ScarabFaceAssassin[ScLoop]);
 					ScarabDirX[ScLoop] = ScarabLookAt[ScLoop].eulerAngles.y;
+					TmpTrans.rotation = ScarabTransform[ScLoop].rotation;
 					ScarabTransform[ScLoop].rotation = Quaternion.Euler(0f, ScarabLookAt[ScLoop].eulerAngles.y, 0f);
 					// Keeps the scarab 0.01 above the terrain hit and eases its tilt toward the
-					// ground normal, starting from the heading held in TmpTrans.
+					// ground normal, starting from last frame's tilt held in TmpTrans.
 					if (Physics.Raycast(ScarabTransform[ScLoop].position, -Vector3.up, out OurRayHit, 20f, TerrainLayerMask.value))
 					{
 						distanceToGround = OurRayHit.distance - 0.01f;
 						ScarabTransform[ScLoop].Translate(-Vector3.up * distanceToGround, Space.World);
 						GrdTilt = Quaternion.FromToRotation(Vector3.up, OurRayHit.normal);
-						TmpTrans.rotation = ScarabTransform[ScLoop].rotation;
 						ScarabTransform[ScLoop].rotation = Quaternion.Euler(0f, ScarabDirX[ScLoop], 0f);
-						ScarabTransform[ScLoop].rotation = Quaternion.Slerp(TmpTrans.rotation, GrdTilt * ScarabTransform[ScLoop].rotation, Time.deltaTime * GrdSmooth);
+						ScarabTransform[ScLoop].rotation = Quaternion.Slerp(Quaternion.FromToRotation(Vector3.up, TmpTrans.up), GrdTilt, Time.deltaTime * GrdSmooth) * ScarabTransform[ScLoop].rotation;
 					}
 					ScarabTransform[ScLoop].position = ScarabTransform[ScLoop].position + ScarabTransform[ScLoop].TransformDirection(Vector3.forward * ScarabSpeed[ScLoop]);
 					// When every live scarab in the swarm is more than 60 from the player, the
